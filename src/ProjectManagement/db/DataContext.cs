@@ -1,5 +1,9 @@
 using Microsoft.EntityFrameworkCore;
 using GALREVAN.ProjectManagement.Entities;
+using PMProject = GALREVAN.ProjectManagement.Entities.PmProject;
+using PMTask = GALREVAN.ProjectManagement.Entities.PmTask;
+using PMTaskRelation = GALREVAN.ProjectManagement.Entities.PmTaskRelation;
+using PMCategory = GALREVAN.ProjectManagement.Entities.PmCategory;
 
 namespace GALREVAN.ProjectManagement.DB
 {

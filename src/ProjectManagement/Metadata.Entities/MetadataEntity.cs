@@ -1,0 +1,8 @@
+using GALREVAN.Framework.Entities;
+
+namespace GALREVAN.Metadata.Entities
+{
+    public class MetadataEntity : BaseEntity
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GALREVAN.ProjectManagement.Entities
+{
+    public class PmProject : PmBaseEntity
+    {
+    }
+}

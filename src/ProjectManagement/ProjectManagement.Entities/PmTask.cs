@@ -1,0 +1,9 @@
+using System;
+
+namespace GALREVAN.ProjectManagement.Entities
+{
+    public class PmTask : PmBaseEntity
+    {
+        public Guid ProjectId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using GALREVAN.Framework.Entities;
+
+namespace GALREVAN.ProjectManagement.Entities
+{
+    public class PmTaskExtendProperty : BaseEntity
+    {
+        public Guid TaskId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using GALREVAN.Framework.Entities;
+
+namespace GALREVAN.ProjectManagement.Entities
+{
+    public class PmWorklog : BaseEntity
+    {
+    }
+}
