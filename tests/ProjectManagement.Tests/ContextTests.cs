@@ -76,7 +76,7 @@ namespace GALREVAN.ProjectManagement.Tests
         }
 
         [Fact]
-        public void DataContextRoundTripsItsSetsAndKeysRelationsWithoutType()
+        public void DataContextRoundTripsItsSetsAndKeysRelationsByType()
         {
             Save(Old(), new PmProject(), new PmTask(), new PmTaskRelation(), new ProjectTemplate(), new PmCategory());
 
@@ -84,7 +84,8 @@ namespace GALREVAN.ProjectManagement.Tests
             {
                 Assert.All(new IQueryable<BaseEntity>[] { context.Projects, context.Tasks, context.TaskRelations, context.ProjectTemplates, context.Categories }, set => Assert.Single(set));
             }
-            Assert.Throws<DbUpdateException>(() => Save(Old(), new PmTaskRelation { RelationTypeValue = 1 }));
+            Save(Old(), new PmTaskRelation { RelationTypeValue = 1 });
+            Assert.Throws<DbUpdateException>(() => Save(Old(), new PmTaskRelation()));
         }
     }
 }

@@ -20,7 +20,7 @@ namespace GALREVAN.ProjectManagement.DB
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             base.OnModelCreating(modelBuilder);
-            modelBuilder.Entity<PMTaskRelation>().HasKey(c => new { c.ApplicationId, c.Object1Key, c.Object2Key });
+            modelBuilder.Entity<PMTaskRelation>().HasKey(c => new { c.ApplicationId, c.Object1Key, c.Object2Key, c.RelationTypeValue });
             modelBuilder.Entity<PMProject>().HasIndex(b => b.ApplicationId);
             modelBuilder.Entity<PMTask>().HasIndex(b => b.ApplicationId);
             modelBuilder.Entity<PMTask>().HasIndex(b => b.ProjectId);
