@@ -83,7 +83,7 @@ namespace GALREVAN.ProjectManagement.DB
 
         protected static void ConfigureBaseEntity<T>(EntityTypeBuilder<T> builder) where T : BaseEntity
         {
-            builder.HasIndex(b => (object)b.ApplicationId);
+            builder.HasIndex(b => b.ApplicationId);
         }
     }
 }
